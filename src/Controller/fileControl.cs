@@ -20,6 +20,7 @@ namespace pptGenerater.Controller
         {
             appLocalDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData) + "\\pptGen\\";
             ftpServerDir = "ftp://files.example:2323/VOL1/pptGenData/";
+            if (Environment.GetEnvironmentVariable("PPTGEN_FTP_SERVER_DIR") != null) ftpServerDir = Environment.GetEnvironmentVariable("PPTGEN_FTP_SERVER_DIR");
             ftpServerUser = "ftpuser";
             ftpServerPwd = "<FTP_PASSWORD>";
         }
@@ -212,6 +213,7 @@ namespace pptGenerater.Controller
                     stanza.Add(text);
                 }
             }
+            rs.Close();
             hymn thishymn = new hymn();
             thishymn.num = num;
             thishymn.name = name;
@@ -279,6 +281,7 @@ namespace pptGenerater.Controller
             var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             var stream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
             List < pptStyle > aaaa = (List<pptStyle>)serializer.Deserialize(stream);
+            stream.Close();
             return aaaa;
         }
 
@@ -314,6 +317,7 @@ namespace pptGenerater.Controller
                     lyrics.Add(text);
                 }
             }
+            rs.Close();
             praise lastpraise = new praise();
             lastpraise.name = name;
             foreach (string linetext in lyrics)
