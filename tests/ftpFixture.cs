@@ -1,5 +1,7 @@
 using pptGenerater.Controller;
+using pptGenerater.Models;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -16,6 +18,7 @@ namespace pptGenerater.Tests
     public class ftpFixture : IDisposable
     {
         public static string repoDir, serverDataDir, localDataDir, desktopDir;
+        string home;
         Process server;
 
         public ftpFixture()
@@ -25,7 +28,7 @@ namespace pptGenerater.Tests
             {
                 repoDir = Path.GetDirectoryName(repoDir.TrimEnd('/'));
             }
-            string home = Path.Combine(Path.GetTempPath(), "pptGenTests" + Process.GetCurrentProcess().Id);
+            home = Path.Combine(Path.GetTempPath(), "pptGenTests" + Process.GetCurrentProcess().Id);
             serverDataDir = Path.Combine(home, "ftp", "VOL1", "pptGenData");
             localDataDir = Path.Combine(home, "data", "pptGen");
             desktopDir = Path.Combine(home, "Desktop");
@@ -48,6 +51,7 @@ namespace pptGenerater.Tests
                     Thread.Sleep(100);
                 }
             }
+            reset();
         }
 
         /// <summary>
@@ -65,9 +69,42 @@ namespace pptGenerater.Tests
             Assert.Equal(0, new fileControl().getDataFile_fromServer());
         }
 
+        /// <summary>
+        /// The lines of the stand-in's saved file on the Desktop, which is removed once read.
+        /// </summary>
+        public static string[] readSaved(string title)
+        {
+            string path = Path.Combine(desktopDir, title + ".pptx");
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            return lines;
+        }
+
+        /// <summary>The text of each slide in the saved file, "" for a slide with no text box.</summary>
+        public static List<string> readSlides(string title)
+        {
+            List<string> texts = new List<string>();
+            foreach (string line in readSaved(title))
+            {
+                if (line.StartsWith("[slide ")) texts.Add("");
+                if (line.StartsWith("text: ")) texts[texts.Count - 1] = line.Substring(6).Replace("\\n", "\r\n");
+            }
+            return texts;
+        }
+
+        public static pptStyle style(string name)
+        {
+            foreach (pptStyle s in new fileControl().getPptStyleData())
+            {
+                if (s.name == name) return s;
+            }
+            return null;
+        }
+
         public void Dispose()
         {
             server.Kill();
+            Directory.Delete(home, true);
         }
     }
 

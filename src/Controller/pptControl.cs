@@ -315,7 +315,7 @@ namespace pptGenerater.Controller
                     {
                         int returnLnPos = tmp_str2.LastIndexOf("\r\n");
 
-                        if (returnLnPos == tmp_str2.Length - 2)
+                        if (returnLnPos != -1 && returnLnPos == tmp_str2.Length - 2)
                         {
                             strings.Add(tmp_str2.Substring(0, returnLnPos));
                         }
