@@ -50,6 +50,25 @@ namespace pptGenerater.Tests
         }
 
         [Fact]
+        public void uploadAllSendsFilesUnchanged()
+        {
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.Combine(ftpFixture.repoDir, "src");
+            try
+            {
+                File.Delete(Path.Combine(ftpFixture.serverDataDir, "pptStyleData.dat"));
+                Assert.Equal(1, new fileControl().testFtpUpLoadAllData());
+                Assert.Equal(File.ReadAllBytes(Path.Combine("Data", "pptStyleData.dat")),
+                    File.ReadAllBytes(Path.Combine(ftpFixture.serverDataDir, "pptStyleData.dat")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                ftpFixture.reset();
+            }
+        }
+
+        [Fact]
         public void startFetchFailsWithServerDownAndNoLocalFiles()
         {
             if (Directory.Exists(ftpFixture.localDataDir)) Directory.Delete(ftpFixture.localDataDir, true);

@@ -2,6 +2,9 @@ using pptGenerater.Controller;
 using pptGenerater.Models;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 using static pptGenerater.Tests.ftpFixture;
 
@@ -22,11 +25,11 @@ namespace pptGenerater.Tests
         }
 
         [Fact]
-        public void slideListEndsASlideAtBlankAndShortSpacedLines()
+        public void slideListEndsASlideAtBlankAndSpaceOnlyLines()
         {
-            List<string> lyrics = new List<string> { "A", "B", "", "C", " ", "D", "  ", "E", " FG", "a long line", "" };
+            List<string> lyrics = new List<string> { "A", "B", "", "C", " ", "D", "  ", "E", " FG", "주 예수", "a long line", "" };
 
-            Assert.Equal(new[] { "A\r\nB", "C", "D", "E\r\n FG\r\na long line" }, common.getStringListForPPTSlideByStringList(lyrics));
+            Assert.Equal(new[] { "A\r\nB", "C", "D", "E\r\n FG\r\n주 예수\r\na long line" }, common.getStringListForPPTSlideByStringList(lyrics));
         }
 
         [Fact]
@@ -40,7 +43,26 @@ namespace pptGenerater.Tests
             pptCtl.generateSongPPT("마\r\n", songStyle);
             Assert.Equal(new[] { "마" }, readSlides("마"));
             pptCtl.generateSongPPT("바\r\n사\r\n", songStyle);
-            Assert.Equal(new[] { "바\r\n사" }, readSlides("바\r\n사"));
+            Assert.Equal(new[] { "바\r\n사" }, readSlides("바"));
+        }
+
+        [Fact]
+        public void styleFileOfAnotherTypeIsRefused()
+        {
+            fileControl fCtl = new fileControl();
+            string path = Path.Combine(localDataDir, "pptStyleData.dat");
+            try
+            {
+                using (FileStream stream = new FileStream(path, FileMode.Create))
+                {
+                    new BinaryFormatter().Serialize(stream, new List<string> { "songStyle" });
+                }
+                Assert.Throws<SerializationException>(() => fCtl.getPptStyleData());
+            }
+            finally
+            {
+                reset();
+            }
         }
 
         [Fact]

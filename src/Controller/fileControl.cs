@@ -105,36 +105,43 @@ namespace pptGenerater.Controller
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv2.bb");
             while ((text = rs.ReadLine()) != null)
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv3.bb");
             while ((text = rs.ReadLine()) != null)
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv4.bb");
             while ((text = rs.ReadLine()) != null)
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv5.bb");
             while ((text = rs.ReadLine()) != null)
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv6.bb");
             while ((text = rs.ReadLine()) != null)
             {
                 bible.Add(text);
             }
+            rs.Close();
             rs = new StreamReader(appLocalDir + "kornkrv7.bb");
             while ((text = rs.ReadLine()) != null) 
             {
                 bible.Add(text);
             }
+            rs.Close();
             return bible;
         }
 
@@ -171,6 +178,7 @@ namespace pptGenerater.Controller
                     versicles.Add(aversicle);
                 }
             }
+            rs.Close();
             return versicles;
         }
 
@@ -264,6 +272,7 @@ namespace pptGenerater.Controller
                     lyrics.Add(text);
                 }
             }
+            rs.Close();
             hymnOld hymn = new hymnOld();
             hymn.num = num;
             hymn.name = name;
@@ -279,6 +288,7 @@ namespace pptGenerater.Controller
         {
             string filepath = appLocalDir + "pptStyleData.dat";
             var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            serializer.Binder = new pptStyleBinder();
             var stream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
             List < pptStyle > aaaa = (List<pptStyle>)serializer.Deserialize(stream);
             stream.Close();
@@ -566,11 +576,7 @@ namespace pptGenerater.Controller
                 ftpRequest.Credentials = new NetworkCredential(user, pwd);
 
 
-                byte[] buffer;
-                using (StreamReader reader = new StreamReader(localFileName))
-                {
-                    buffer = Encoding.UTF8.GetBytes(reader.ReadToEnd());
-                }
+                byte[] buffer = File.ReadAllBytes(localFileName);
                 ftpRequest.ContentLength = buffer.Length;
 
                 using (Stream stream = ftpRequest.GetRequestStream())
@@ -589,6 +595,19 @@ namespace pptGenerater.Controller
                 return -1;
             }
             return 1;
+        }
+    }
+
+    /// <summary>
+    /// The style file comes from the server: only the style list and its styles may be made from it.
+    /// </summary>
+    public class pptStyleBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == typeof(List<pptStyle>) || type == typeof(pptStyle) || type == typeof(pptStyle[])) return type;
+            throw new System.Runtime.Serialization.SerializationException("허용되지 않는 스타일 데이터 형식: " + typeName);
         }
     }
 }

@@ -370,9 +370,9 @@ namespace pptGenerater.Controller
             }
             #endregion
 
-            // The first slide's text doubles as the file name. Empty lyrics leave strings empty,
-            // and indexing [0] then throws.
-            generatePPTbyStringList(strings[0],strings,pptSongStyle,false);
+            // The first slide's first line doubles as the file name. Empty lyrics leave strings
+            // empty, and indexing [0] then throws.
+            generatePPTbyStringList(strings[0].Split(new string[] { "\r\n" }, StringSplitOptions.None)[0],strings,pptSongStyle,false);
 
 
         }

@@ -86,7 +86,7 @@ namespace pptGenerater.Controller
             {
                 if (aslide == null)
                 {
-                    aslide = str;
+                    if (str.Length > 0) aslide = str;
                     continue;
                 }
                 else {
@@ -113,7 +113,7 @@ namespace pptGenerater.Controller
                                     continue;
                                 }
                             }
-                            else
+                            else if (str.Trim().Length == 0)
                             {
                                 retStringList.Add(aslide);
                                 aslide = null;

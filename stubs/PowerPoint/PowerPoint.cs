@@ -117,10 +117,16 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         /// <summary>
         /// Writes the description: the slide size, then each slide in order. Throws when the
-        /// path's folder is missing.
+        /// path's folder is missing or, as on Windows, the file name holds a control character
+        /// or one of &lt;&gt;:"|?*.
         /// </summary>
         public void SaveAs(string FileName, PpSaveAsFileType FileFormat, MsoTriState EmbedTrueTypeFonts)
         {
+            string name = FileName.Substring(FileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
+            foreach (char c in name)
+            {
+                if (c < ' ' || "<>:\"|?*".IndexOf(c) >= 0) throw new IOException("invalid file name: " + name);
+            }
             StringBuilder sb = new StringBuilder();
             sb.AppendLine(describe("slide size: {0} x {1}", PageSetup.SlideWidth, PageSetup.SlideHeight));
             for (int i = 1; i <= Slides.Count; i++)
