@@ -381,11 +381,11 @@ namespace pptGenerater
                 curItem.Focus();
 
                 bibleLineListBox.SelectedItems.Add(curItem);
-                // maxNum starts at 0 and minNum at 100, so the first selected verse replaces both.
+                // maxNum starts at 0 and minNum at int.MaxValue, so the first selected verse replaces both.
                 // The range then spans from the lowest to the highest selected verse, whichever
                 // direction the drag went.
                 int maxNum = 0;
-                int minNum = 100;
+                int minNum = int.MaxValue;
 
                 //위로 선택했을시 아래로 선택했을시에 아래로 selectedItme 이 들어와서 죽음..
                 //순서대로 들어오지 않는다는 의미 위로 선택시 정상적으로 ,
@@ -549,7 +549,8 @@ namespace pptGenerater
         {
             if (MessageBox.Show("서버에도 저장됩니다, 저장하시겠습니까?", "pptGenerator", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
-                if (praiseListView.SelectedItem != null)
+                // Cleared text leaves the selected song as it is.
+                if (praiseListView.SelectedItem != null && PraisePreviewTextTbx.Text.Length > 0)
                 {
                     praise selectedData = (praiseListView.SelectedItem as praise);
                     // The selected song is replaced by a new object built from the edited text.
@@ -1067,6 +1068,9 @@ namespace pptGenerater
                         // list that has just changed.
                         this.pptStyleData.Remove(data);
                         _fCtl.savePptStyleData(pptStyleData);
+                        pptStyleListView.ItemsSource = null;
+                        pptStyleListView.ItemsSource = pptStyleData;
+                        pptStyleListView.UpdateLayout();
                         pptStyleViewReSelect0();
                         return;
                     }
@@ -1145,9 +1149,10 @@ namespace pptGenerater
             // names refer to them.
             if (curPptStyleData.name == "praiseStyle" || 
                 curPptStyleData.name == "hymnStyle"||
-                curPptStyleData.name == "bibleStyle")
+                curPptStyleData.name == "bibleStyle"||
+                curPptStyleData.name == "versicleStyle")
             {
-                MessageBox.Show("praiseStyle, hymnStyle, bibleStyle 은 이름을 변경할수 없습니다.");
+                MessageBox.Show("praiseStyle, hymnStyle, bibleStyle, versicleStyle 은 이름을 변경할수 없습니다.");
                 return;
             }
             InputTextWindow ips = new InputTextWindow();
@@ -1208,6 +1213,10 @@ namespace pptGenerater
             }
             else if (TabBible.IsSelected == true)
             {
+                mouseSelectedLine.Clear();
+                foreach (bibleLine data in bibleLineListBox.SelectedItems) mouseSelectedLine.Add(data);
+                if (mouseSelectedLine.Count == 0) return;
+                mouseSelectedLine.Sort((A, B) => { return A.num.CompareTo(B.num); });
                 _pptCtl.generateBiblePPT(mouseSelectedLine, curPptStyleData);
             }
             else if (TabVersicle.IsSelected == true)
