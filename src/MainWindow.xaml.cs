@@ -496,7 +496,6 @@ namespace pptGenerater
         {
             if (versicleListBox.SelectedItem == null) return;
 
-            versicle selectedData = (versicleListBox.SelectedItem as versicle);
             _pptCtl.generateSongPPT(VersiclePreviewTextTbx.Text, curPptStyleData);
             
         }
@@ -560,7 +559,6 @@ namespace pptGenerater
 
                     praise t = new praise();
                     List<string> tList = _pptGenCommon.stringToStrings(PraisePreviewTextTbx.Text);
-                    int aa = tList.Count;
                     t.name = tList[0];
                     foreach (string data in tList)
                     {
@@ -822,18 +820,14 @@ namespace pptGenerater
         {
             // The song text box shows the font at 2/5 of the slide size, using integer division.
             // For example, a slider value of 50 gives 20.
-            int aa = (int)(TextSizeSlider.Value) * 2 / 5;
-            int bb = (int)(TextSizeSlider.Value);
-            PraisePreviewTextTbx.FontSize = aa;
-            pptTextBoxTbl.FontSize = bb;
+            int previewFontSize = (int)(TextSizeSlider.Value) * 2 / 5;
+            int slideFontSize = (int)(TextSizeSlider.Value);
+            PraisePreviewTextTbx.FontSize = previewFontSize;
+            pptTextBoxTbl.FontSize = slideFontSize;
         }
 
         private void TextLineSpaceSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-            double aa = TextLineSpaceSlider.Value;
-            double bb = TextSizeSlider.Value;
-            double cc = (bb + TextLineSpaceSlider.Value) / bb;
-           
         }
         private void textShadowBlurSlider_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {

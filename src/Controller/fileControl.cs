@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Text;
-using System.Windows.Forms;
-using static System.Windows.Forms.ListViewItem;
 
 namespace pptGenerater.Controller
 {
@@ -264,9 +261,9 @@ namespace pptGenerater.Controller
                 }
                 else if (text.IndexOf(')') > 0)
                 {
-                    int samllnum = int.Parse(text.Substring(1, 1));
+                    int stanzaNum = int.Parse(text.Substring(1, 1));
                     string lyric = text.Substring(3, text.Length - 3);
-                    lyrics.Add(samllnum.ToString() + "." + lyric);
+                    lyrics.Add(stanzaNum.ToString() + "." + lyric);
                 }
                 else {
                     lyrics.Add(text);
@@ -290,9 +287,9 @@ namespace pptGenerater.Controller
             var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
             serializer.Binder = new pptStyleBinder();
             var stream = new FileStream(filepath, FileMode.Open, FileAccess.Read);
-            List < pptStyle > aaaa = (List<pptStyle>)serializer.Deserialize(stream);
+            List<pptStyle> styles = (List<pptStyle>)serializer.Deserialize(stream);
             stream.Close();
-            return aaaa;
+            return styles;
         }
 
         public List<praise> getPraiseData()
@@ -370,16 +367,13 @@ namespace pptGenerater.Controller
         {
             StreamWriter writer = new StreamWriter(appLocalDir + "hymnsStringData.dat");
             hymnsControl hc = new hymnsControl();
-            List<string> lyrics = new List<string>();
             foreach(hymnOld ahymn in hymns)
             {
 
                 string hymnsLyric = hc.getHymnsLyrisStringByOriginData(ahymn);
-                lyrics.Add(hymnsLyric);
                 writer.Write(hymnsLyric);
             }
             writer.Close();
-            return;
         }
 
         public int saveHymnsStringData(List<hymn> hymnsData)
@@ -391,8 +385,6 @@ namespace pptGenerater.Controller
             }
 
             StreamWriter writer = new StreamWriter(appLocalDir + "hymnsStringData.dat");
-            hymnsControl hc = new hymnsControl();
-            List<string> lyrics = new List<string>();
             foreach (hymn ahymn in hymnsData)
             {
                 foreach(string lyric in ahymn.lyrics)

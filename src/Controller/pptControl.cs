@@ -1,6 +1,5 @@
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
-using pptGenerater.Controller;
 using pptGenerater.Models;
 using System;
 using System.Collections.Generic;
